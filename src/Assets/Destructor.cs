@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Destructor : MonoBehaviour
+{
+    private void OnTriggerEnter(Collider other)
+    {
+        Destroy(other.gameObject);
+    }
+}
