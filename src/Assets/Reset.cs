@@ -3,7 +3,10 @@ using UnityEngine.SceneManagement;
 
 public class Reset : MonoBehaviour
 {
-   
+    private void Update()
+    {
+        comienzo();
+    }
 
    
 
