@@ -17,7 +17,7 @@ public class Mundo : MonoBehaviour
    
     public void CrearPiso()
     {
-        GameObject suelo=Instantiate(
+        Instantiate(
             pisos[Random.Range(0,pisos.Length)],
             Vector3.forward * carril,
             Quaternion.identity
